@@ -9,7 +9,8 @@ namespace Obvevan.FxCop.Rules
     public class FileShouldLessThenLimitedLines : BaseIntrospectionRule
     {
         /// <summary>
-        /// Keyed by file name. Each entry holds the widest line range seen so far for that file.
+        /// Keyed by file name. Each entry holds the widest line range of that file among the types
+        /// of the current Check call.
         /// </summary>
         private readonly Dictionary<string, SrcContext> dic = new Dictionary<string, SrcContext>();
         private readonly string ErrorMessage;
@@ -21,6 +22,7 @@ namespace Obvevan.FxCop.Rules
 
         public override ProblemCollection Check(string namespaceName, TypeNodeCollection types)
         {
+            dic.Clear();
             InitSrcContextDictionary(types);
             foreach (SrcContext sc in dic.Values)
             {
