@@ -11,17 +11,11 @@ namespace Obvevan.FxCop.Rules
         public static SrcContext GetSrcContext(Method method)
         {
             SrcContext sc = new SrcContext(method.SourceContext);
-            int s = int.MaxValue;
             // With no instructions the end line stays 0, so the method's span comes out negative
             // and can never break a limit.
             int end = 0;
             foreach (Instruction instruction in method.Instructions)
             {
-                if (instruction.SourceContext.StartLine < s)
-                {
-                    s = instruction.SourceContext.StartLine;
-                }
-
                 if (instruction.SourceContext.EndLine > end)
                 {
                     end = instruction.SourceContext.EndLine;

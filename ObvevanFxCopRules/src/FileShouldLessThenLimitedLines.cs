@@ -64,13 +64,12 @@ namespace Obvevan.FxCop.Rules
 
         private void AddToDictionary(SrcContext sc)
         {
-            SrcContext s;
             // Contexts without a file name are dropped.
             if (!string.IsNullOrEmpty(sc.FileName))
             {
                 if (dic.ContainsKey(sc.FileName))
                 {
-                    s = dic[sc.FileName];
+                    SrcContext s = dic[sc.FileName];
                     if (sc.StartLine < s.StartLine)
                     {
                         s.StartLine = sc.StartLine;

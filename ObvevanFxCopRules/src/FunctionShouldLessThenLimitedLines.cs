@@ -30,8 +30,7 @@ namespace Obvevan.FxCop.Rules
             SrcContext sc = CommonFunctions.GetSrcContext(m);
             // The span is end line minus start line, so a method from line 10 to line 16 counts as
             // 6 and breaks the default limit of 5.
-            int ct = sc.EndLine - sc.StartLine;
-            if (ct > AppSettings.FunctionLinesLimitation)
+            if (sc.EndLine - sc.StartLine > AppSettings.FunctionLinesLimitation)
             {
                 Problems.Add(new Problem(new Resolution(ErrorMessage)));
                 return Problems;
